@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class Scoreman : MonoBehaviour
+{
+    public GUITexture loadbord;
+    public GUITexture atciev;
+
+    public virtual void Start()
+    {
+        // Play Games must be set as the Social platform before authenticating or reporting.
+        Social.Active = new UnityEngine.SocialPlatforms.GPGSocial();
+        StartCoroutine("SingGPG");
+    }
+
+    public virtual IEnumerator SingGPG()
+    {
+        // Sign-in is delayed by half a second after Start.
+        yield return new WaitForSeconds(0.5f);
+        Social.localUser.Authenticate(OnAuthCB);
+    }
+
+    public virtual void Update()
+    {
+        // There is no one-shot flag, so the UI is requested again on every frame a touch stays on
+        // a button.
+        foreach (var touch in Input.touches)
+        {
+            if (loadbord.HitTest(touch.position))
+                Social.ShowLeaderboardUI();
+            if (atciev.HitTest(touch.position))
+                Social.ShowAchievementsUI();
+        }
+    }
+
+    public virtual void OnAuthCB(bool result)
+    {
+        Debug.Log("GPGUI: Got Login Response: " + result);
+    }
+}
