@@ -19,7 +19,7 @@ namespace UnityEngine
         private static bool building;
         private static double fixedDue;
 
-        internal static GameObject[] Live() => objects.Where(g => g.live).ToArray();
+        internal static GameObject[] Live() => objects.Where(g => g.activeInHierarchy).ToArray();
 
         /// <summary>host: takes an object that was built only to be copied out of the scene.</summary>
         public static GameObject Prefab(GameObject go)
@@ -83,7 +83,7 @@ namespace UnityEngine
 
         internal static void Awaken(GameObject go)
         {
-            if (building || !go.live)
+            if (building || !go.activeInHierarchy)
                 return;
             foreach (var script in go.components.OfType<MonoBehaviour>().Where(s => !s.awoken).ToArray())
             {
@@ -114,7 +114,7 @@ namespace UnityEngine
 
         private static void Call(MonoBehaviour script, string callback)
         {
-            if (script && script.enabled && script.gameObject.live)
+            if (script && script.enabled && script.gameObject.activeInHierarchy)
                 script.Call(callback, null);
         }
 
@@ -148,7 +148,7 @@ namespace UnityEngine
 
         internal void Resume()
         {
-            if (!owner || !owner.gameObject.live)
+            if (!owner || !owner.gameObject.activeInHierarchy)
                 done = true;
             if (done || since == Engine.frame || Engine.time + 1e-6 < until || wait is Coroutine c && !c.done)
                 return;

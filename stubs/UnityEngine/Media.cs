@@ -30,7 +30,7 @@ namespace UnityEngine
         public Rect pixelInset;
 
         // The pixel inset moved by the position in screen fractions; bottom-left origin.
-        public bool HitTest(Vector3 screenPosition) => gameObject.live
+        public bool HitTest(Vector3 screenPosition) => gameObject.activeInHierarchy
             && pixelInset.Holds(screenPosition.x - transform.position.x * Screen.width, screenPosition.y - transform.position.y * Screen.height);
     }
 

@@ -62,9 +62,8 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public bool activeSelf => active;
-
-        internal bool live => active && !destroyed && (transform.parent == null || transform.parent.gameObject.live);
+        /// <summary>host: active, and under active parents.</summary>
+        public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public Renderer renderer => GetComponent<Renderer>();
         public Collider collider => GetComponent<Collider>();
