@@ -122,7 +122,6 @@ public class Host
             else if (fingers.ContainsKey(touch.fingerId))
                 fingers[touch.fingerId] = new Touch { fingerId = touch.fingerId, position = fingers[touch.fingerId].position, phase = TouchPhase.Stationary };
         }
-        Input.touches = new Touch[0];
         if (Application.quit)
             Console.WriteLine("quit");
     }

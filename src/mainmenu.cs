@@ -18,7 +18,7 @@ public class mainmenu : MonoBehaviour {
 				 // The coroutine runs only on the first launch, when the "cont" key is created.
 				 if (!PlayerPrefs.HasKey("cont")) {
 				     PlayerPrefs.SetInt("cont", 0);
-				     StartCoroutine("SingGPG");
+				     GetComponent<Scoreman>().StartCoroutine("SingGPG");
 				}
 		}
 
