@@ -316,6 +316,8 @@ public class LevelTests : Play
         Do("end Player help");
         Assert.Null(Find("slide2"));
         Assert.Equal(2000, Find("clouds").GetComponent<ParticleEmitter>().simulated);
+        Assert.True(Physics.Ignored(Find("princess").collider, Find("Player").collider));
+        Assert.True(Physics.Ignored(Find("princess").collider, Find("boss").collider));
         Do("run 210");
         Assert.Equal("face 3", Find("Player").renderer.material.mainTexture.name);
     }
