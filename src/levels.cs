@@ -187,6 +187,7 @@ public class levels : MonoBehaviour {
 			}
 		} 
 		can=true;	
+		buttoncan=true;
 	}
 
 }
