@@ -15,15 +15,16 @@ public class Host
 
     public static void Main(string[] args)
     {
-        var host = new Host(args.Length > 0 ? args[0] : Scenes.Names[0]);
+        var host = new Host(args.Length > 0 ? args[0] : Scenes.Names[0], args.Length > 1 && args[1] == "comp");
         string line;
         while (!Application.quit && (line = Console.ReadLine()) != null)
             host.Run(line);
     }
 
-    /// <summary>Starts in the named scene.</summary>
-    public Host(string scene)
+    /// <summary>Starts in the named scene; with comp, every level's ball takes the keyboard scheme.</summary>
+    public Host(string scene, bool comp = false)
     {
+        Scenes.comp = comp;
         Application.levelNames = Scenes.Names;
         Application.build = Scenes.Build;
         Application.quit = false;

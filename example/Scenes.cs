@@ -11,6 +11,9 @@ public static class Scenes
     public static readonly string[] Names =
         new[] { "intro", "menu" }.Concat(Enumerable.Range(1, 40).Select(i => i.ToString())).Append("levels").ToArray();
 
+    /// <summary>Sets control_ball.comp in every level, as a desktop build's scenes would.</summary>
+    public static bool comp;
+
     public static void Build(string name)
     {
         if (name == "intro")
@@ -135,6 +138,7 @@ public static class Scenes
 
         var player = Body("Player", 0, 1, "Player");
         var ball = player.AddComponent<control_ball>();
+        ball.comp = comp;
         Sound(player, "ball");
         player.AddComponent<Renderer>();
         player.AddComponent<balleffect>().tex = Textures("face 0", "face 1", "face 2", "face 3", "face 4", "face 5");

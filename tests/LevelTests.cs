@@ -58,8 +58,7 @@ public class LevelTests : Play
     [Fact]
     public void WithCompTheInputManagerButtonsDriveTheBall()
     {
-        Start("1");
-        Ball.comp = true;
+        Start("1", comp: true);
         Do("hold right; run 1");
         Assert.True(Body("Player").angularVelocity.z < 0 && Body("Player").velocity.x > 0);
         Do("hold jump; run 1");

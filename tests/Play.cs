@@ -31,7 +31,7 @@ public abstract class Play : IDisposable
 
     protected string Log => log.ToString();
 
-    protected void Start(string scene) => host = new Host(scene);
+    protected void Start(string scene, bool comp = false) => host = new Host(scene, comp);
 
     protected void Do(string commands)
     {
