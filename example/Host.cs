@@ -166,9 +166,13 @@ public class Host
         foreach (var go in Engine.objects.Where(g => g.activeInHierarchy))
         {
             var body = go.rigidbody;
-            var art = go.GetComponent<GUITexture>()?.texture?.name ?? go.GetComponent<GUIText>()?.text ?? string.Join(", ", go.renderer?.materials.Select(m => m.mainTexture?.name) ?? new string[0]);
+            var gui = go.GetComponent<GUITexture>();
+            var view = go.GetComponent<Camera>();
+            var art = gui?.texture?.name ?? go.GetComponent<GUIText>()?.text ?? string.Join(", ", go.renderer?.materials.Select(m => m.mainTexture?.name) ?? new string[0]);
             Console.WriteLine("  " + go.name + " [" + go.tag + "] at " + go.transform.position
-                + (body ? " velocity " + body.velocity + " spin " + body.angularVelocity : "") + (art.Trim(',', ' ') == "" ? "" : " shows " + art));
+                + (body ? " velocity " + body.velocity + " spin " + body.angularVelocity : "") + (art.Trim(',', ' ') == "" ? "" : " shows " + art)
+                + (gui ? " alpha " + gui.color.a.ToString("0.00", CultureInfo.InvariantCulture) : "")
+                + (view ? " size " + view.orthographicSize.ToString(CultureInfo.InvariantCulture) : ""));
         }
         foreach (var drawn in GUI.drawn)
             Console.WriteLine("  GUI " + drawn);
