@@ -125,10 +125,9 @@ public class GUIWin : MonoBehaviour
         PlayerPrefs.SetInt("Enemys", PlayerPrefs.GetInt("Enemys") + enemys);
         Social.ReportScore(PlayerPrefs.GetInt("Coins"), "LEADERBOARD_COINS_ID", OnSubmitScore);
         Social.ReportScore(PlayerPrefs.GetInt("Enemys"), "LEADERBOARD_ENEMIES_ID", OnSubmitScore);
-        // A value equal to stars passes both of the first two checks, and one equal to stars*3
-        // passes the last two. Every block that passes adds to Score, and the last one to run sets
-        // the saved rating.
-        if (enemys + coins + prisoners <= stars)
+        // Exactly one block passes, so Score grows once: a value equal to stars rates 2 stars, and
+        // one equal to stars*3 rates 3.
+        if (enemys + coins + prisoners < stars)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 1);
             // The leaderboard gets ten times the accumulated star total.
@@ -138,7 +137,7 @@ public class GUIWin : MonoBehaviour
             star1.texture = star;
         }
 
-        if (enemys + coins + prisoners >= stars && enemys + coins + prisoners <= stars * 3)
+        if (enemys + coins + prisoners >= stars && enemys + coins + prisoners < stars * 3)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 2);
             Social.ReportScore(PlayerPrefs.GetInt("Score") * 10, "LEADERBOARD_SCORE_ID", OnSubmitScore);

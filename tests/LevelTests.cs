@@ -359,6 +359,11 @@ public class LevelTests : Play
         Assert.Equal(3, PlayerPrefs.GetInt("1"));
         Assert.Equal("star", Find("winmenu(Clone)").transform.FindChild("star3").guiTexture.texture.name);
         Assert.Equal(29, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(5, PlayerPrefs.GetInt("Score"));
+        Start("1");
+        Door.coins = 1;
+        Win();
+        Assert.Equal(7, PlayerPrefs.GetInt("Score"));
     }
 
     [Fact]
