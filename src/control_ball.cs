@@ -231,7 +231,7 @@ public class control_ball : MonoBehaviour
 					GetComponent<Rigidbody>().AddForce(-4f, 0f, 0f);
 					GetComponent<Rigidbody>().angularDrag = 0f;
 				}
-				if (Input.GetButtonDown("jump"))
+				if (Input.GetButtonDown("jump") && canjump)
 				{
 					canjumpj = false;
 					GetComponent<AudioSource>().PlayOneShot(jump);

@@ -59,7 +59,9 @@ public class LevelTests : Play
     public void WithCompTheInputManagerButtonsDriveTheBall()
     {
         Start("1", comp: true);
-        Do("hold right; run 1");
+        Do("place Player 0 10 0; hold jump; run 1; let jump; hold jump; run 1; let jump");
+        Assert.Equal(0, Body("Player").velocity.y);
+        Do("place Player 0 1 0; hold right; run 1");
         Assert.True(Body("Player").angularVelocity.z < 0 && Body("Player").velocity.x > 0);
         Do("hold jump; run 1");
         Assert.Equal(10, Body("Player").velocity.y, 3);
