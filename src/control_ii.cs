@@ -92,14 +92,15 @@ public class control_ii : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision floor)
 	{
 		int i = 0;
+		bool stomped = false;
 		ContactPoint[] contacts = floor.contacts;
 		for (int count = contacts.Length; i < count; i++)
 		{
 			ContactPoint item = contacts[i];
 			MonoBehaviour.print(item.normal);
 			// Contact normal x beyond ±0.7 (about 45°) hurts and knocks back the player and
-			// reverses direction. A y below −0.7 costs energy from any collider. Each contact
-			// point is handled, so one collision can count more than once.
+			// reverses direction. A y below −0.7 costs energy from any collider, once per
+			// collision however many contact points it has.
 			if (candes)
 			{
 				if (!(item.normal.x <= 0.7f))
@@ -120,8 +121,9 @@ public class control_ii : MonoBehaviour
 					}
 					state = "left";
 				}
-				if (!(item.normal.y >= -0.7f))
+				if (!(item.normal.y >= -0.7f) && !stomped)
 				{
+					stomped = true;
 					Dem();
 				}
 			}

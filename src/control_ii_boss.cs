@@ -105,6 +105,7 @@ public class control_ii_boss : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision floor)
 	{
 		int i = 0;
+		bool stomped = false;
 		ContactPoint[] contacts = floor.contacts;
 		for (int count = contacts.Length; i < count; i++)
 		{
@@ -137,8 +138,9 @@ public class control_ii_boss : MonoBehaviour
 						state = "left";
 					}
 				}
-				if (!(item.normal.y >= -0.7f))
+				if (!(item.normal.y >= -0.7f) && !stomped)
 				{
+					stomped = true;
 					// eulerAngles.z lies in 0–360, so only the >118 test decides. Past that tilt a
 					// stomp hurts the boss. Otherwise the player is hurt and pushed back twice as
 					// hard (20 instead of 10).

@@ -13,6 +13,9 @@ public class LevelTests : Play
     /// <summary>Frees the prisoner, then enters the opened door.</summary>
     private void Win() => Do("place Player 45 2.5 0; contact Player prison 0 -1 0 5; run 1; place Player 100 1 0; contact Player Door 1 0 0 1; run 2");
 
+    /// <summary>A stomp from above that the physics engine reports with two contact points.</summary>
+    private static void Stomp(string name) => Find(name).SendMessage("OnCollisionEnter", new Collision { gameObject = Find("Player"), rigidbody = Body("Player"), contacts = new[] { new ContactPoint { normal = Vector3.down }, new ContactPoint { normal = Vector3.down } } });
+
     [Fact]
     public void GuiCorrectionLaysOutInTenthsSoAJoystickFeelsOnlyItsOwnFinger()
     {
@@ -152,7 +155,8 @@ public class LevelTests : Play
         spin = Body("enemy").angularVelocity.z;
         Do("run 1");
         Assert.True(Body("enemy").angularVelocity.z > spin);
-        Do("contact enemy Player 0 -1 0 3; run 1");
+        Stomp("enemy");
+        Do("run 1");
         Assert.Null(Find("enemy"));
         Assert.Equal(3, Ball.live);
         Assert.Equal(1, Door.enemys);
@@ -185,15 +189,17 @@ public class LevelTests : Play
         var spin = Body("boss").angularVelocity.z;
         Do("run 1");
         Assert.True(Body("boss").angularVelocity.z < spin);
-        Do("contact boss Player 0 -1 0 3");
+        Stomp("boss");
         Assert.Equal(4, Ball.live);
         Assert.NotNull(Find("boss"));
-        Do("place boss 85 1 0 150; contact boss Player 0 -1 0 3; run 1");
+        Do("place boss 85 1 0 150");
+        Stomp("boss");
+        Do("run 1");
         Assert.Null(Find("boss"));
         Assert.Null(Find("finalwall"));
         Assert.Equal(4, Ball.live);
         Assert.Equal(1, Door.enemys);
-        Assert.Contains("progress 100 on ACHIEVEMENT_ID", Log);
+        Assert.Equal(1, Count("progress 100 on ACHIEVEMENT_ID"));
     }
 
     [Fact]
