@@ -117,8 +117,7 @@ public class levels : MonoBehaviour {
 			if (Input.touchCount > 0 && can) {
 				if (Input.GetTouch(0).phase==TouchPhase.Began) {
 					ray=camera.ScreenPointToRay(Input.GetTouch(0).position);
-					if (Physics.Raycast(ray, out hit, 1000))
-					canload=true;
+					canload=Physics.Raycast(ray, out hit, 1000);
 				}
 
 				// A touch that moves more than 0.2 pixels in a frame counts as a scroll and

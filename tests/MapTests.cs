@@ -19,6 +19,8 @@ public class MapTests : Play
         Tap(812, 300);
         Do("run 30");
         Assert.Equal("levels", Application.loadedLevelName);
+        Tap(500, 550);
+        Assert.DoesNotContain("Exception", Log);
         Tap(45, 60);
         Assert.Equal("menu", Application.loadedLevelName);
     }
