@@ -56,7 +56,7 @@ public class WinDoor : MonoBehaviour
         if (other.gameObject.tag == "Player" && open)
         {
             audio.PlayOneShot(audiowin);
-            PlayerPrefs.SetInt(Application.loadedLevel.ToString(), 0);
+            PlayerPrefs.SetInt(Application.loadedLevel.ToString(), PlayerPrefs.GetInt(Application.loadedLevel.ToString()));
             m = ((GameObject)Instantiate(menu, Vector3.zero, Quaternion.identity));
             // These are sent after Instantiate, so the menu's Awake has already run with zero
             // counts.

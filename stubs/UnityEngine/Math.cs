@@ -88,6 +88,8 @@ namespace UnityEngine
 
         public static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
 
+        public static int Max(int a, int b) => Math.Max(a, b);
+
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
 
         public static float SmoothStep(float from, float to, float t)
