@@ -10,6 +10,7 @@ public class mainmenu : MonoBehaviour {
 	public GameObject contmenu;
 	private GameObject tempinst;
 	private bool can=true;
+	private bool loading=false;
 	public GameObject zagl;
 
 		public void Awake () {
@@ -32,7 +33,7 @@ public class mainmenu : MonoBehaviour {
 			if (tempinst!=null)
 				can=false;
 			
-			if (tempinst==null)
+			if (tempinst==null && !loading)
 				can=true;
 
 			foreach(Touch touch in Input.touches) {
@@ -51,6 +52,7 @@ public class mainmenu : MonoBehaviour {
 				// Clearing can makes further touches on the menu buttons do nothing until the
 				// scene changes.
 				can=false;
+				loading=true;
 				audio.Play();
 				for (int i=0;i<10;i++) {
 					pl.transform.localScale=pl.transform.localScale+new Vector3(0.005f,0.005f,0.005f);
