@@ -8,6 +8,7 @@ public class prisoner : MonoBehaviour {
 	private GameObject player;
 	private GameObject[] enemy;
 	private bool canj=true;
+	private int hidden=0;
 
 	public void Awake () {
 		player=GameObject.FindGameObjectWithTag("Player");
@@ -42,13 +43,14 @@ public class prisoner : MonoBehaviour {
 
 	/// <summary>
 	/// The object is destroyed only if it stays off screen for one second; OnBecameVisible clears
-	/// can and cancels this.
+	/// can and cancels this, and a later OnBecameInvisible starts the second again.
 	/// </summary>
 	public IEnumerator OnBecameInvisible () {
 		print ("IIIIII");
 		can=true;
+		int mine=++hidden;
 		yield return new WaitForSeconds(1);
-		if (can) {
+		if (can && mine==hidden) {
 			StopCoroutine("Jump");
 			Destroy(gameObject);
 		}
