@@ -24,13 +24,12 @@ public class Scoreman : MonoBehaviour
 
     public virtual void Update()
     {
-        // There is no one-shot flag, so the UI is requested again on every frame a touch stays on
-        // a button.
+        // Only a touch's first frame asks, so a finger held on a button opens the UI once.
         foreach (var touch in Input.touches)
         {
-            if (loadbord.HitTest(touch.position))
+            if (loadbord.HitTest(touch.position) && touch.phase == TouchPhase.Began)
                 Social.ShowLeaderboardUI();
-            if (atciev.HitTest(touch.position))
+            if (atciev.HitTest(touch.position) && touch.phase == TouchPhase.Began)
                 Social.ShowAchievementsUI();
         }
     }
