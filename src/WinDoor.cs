@@ -56,6 +56,7 @@ public class WinDoor : MonoBehaviour
         if (other.gameObject.tag == "Player" && open)
         {
             audio.PlayOneShot(audiowin);
+            // The key named by this scene's build index unlocks the next level; a rating it holds stays.
             PlayerPrefs.SetInt(Application.loadedLevel.ToString(), PlayerPrefs.GetInt(Application.loadedLevel.ToString()));
             m = ((GameObject)Instantiate(menu, Vector3.zero, Quaternion.identity));
             // These are sent after Instantiate, so the menu's Awake has already run with zero
