@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang.Runtime.DynamicDispatching;
 using UnityEngine;
 
 [Serializable]
@@ -210,7 +208,7 @@ public class control_ball : MonoBehaviour
 				{
 					// Files are named screen1.png to screen999.png at random, so a later shot can
 					// overwrite an earlier one.
-					Application.CaptureScreenshot(RuntimeServices.op_Addition(RuntimeServices.op_Addition("screen", UnityEngine.Random.Range(1, 1000)), ".png"));
+					Application.CaptureScreenshot("screen" + UnityEngine.Random.Range(1, 1000) + ".png");
 				}
 				if (!Input.GetButton("right"))
 				{

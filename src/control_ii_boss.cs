@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
-using Boo.Lang.Runtime.DynamicDispatching;
 using UnityEngine;
 
 /// <summary>
@@ -200,7 +198,7 @@ public class control_ii_boss : MonoBehaviour
 
 	public virtual void OnUnlockAC(bool result)
 	{
-		Debug.Log(RuntimeServices.op_Addition("GPGUI: OnUnlockAC ", result));
+		Debug.Log("GPGUI: OnUnlockAC " + result);
 	}
 
 	public virtual void OnCollisionStay(Collision floor)
