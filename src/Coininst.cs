@@ -11,7 +11,7 @@ public class Coininst : MonoBehaviour
     {
         // Spawns one coin 3 units above every platform tagged "smal", tilted 270 degrees about X.
         platforms = GameObject.FindGameObjectsWithTag("smal");
-        MonoBehaviour.print(((Array)platforms).Length);
+        MonoBehaviour.print(platforms.Length);
         foreach (var p in platforms)
         {
             UnityEngine.Object.Instantiate(c, p.transform.position + new Vector3(0, 3, 0), Quaternion.Euler(270, 0, 0));

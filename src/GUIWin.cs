@@ -133,7 +133,7 @@ public class GUIWin : MonoBehaviour
             // The leaderboard gets ten times the accumulated star total.
             Social.ReportScore(PlayerPrefs.GetInt("Score") * 10, "LEADERBOARD_SCORE_ID", OnSubmitScore);
             // The rating is saved under the scene name; a worse replay keeps the better one.
-            PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), Mathf.Max(PlayerPrefs.GetInt(Application.loadedLevelName.ToString()), 1));
+            PlayerPrefs.SetInt(Application.loadedLevelName, Mathf.Max(PlayerPrefs.GetInt(Application.loadedLevelName), 1));
             star1.texture = star;
         }
 
@@ -141,7 +141,7 @@ public class GUIWin : MonoBehaviour
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 2);
             Social.ReportScore(PlayerPrefs.GetInt("Score") * 10, "LEADERBOARD_SCORE_ID", OnSubmitScore);
-            PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), Mathf.Max(PlayerPrefs.GetInt(Application.loadedLevelName.ToString()), 2));
+            PlayerPrefs.SetInt(Application.loadedLevelName, Mathf.Max(PlayerPrefs.GetInt(Application.loadedLevelName), 2));
             star1.texture = star;
             star2.texture = star;
         }
@@ -150,7 +150,7 @@ public class GUIWin : MonoBehaviour
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 3);
             Social.ReportScore(PlayerPrefs.GetInt("Score") * 10, "LEADERBOARD_SCORE_ID", OnSubmitScore);
-            PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), Mathf.Max(PlayerPrefs.GetInt(Application.loadedLevelName.ToString()), 3));
+            PlayerPrefs.SetInt(Application.loadedLevelName, Mathf.Max(PlayerPrefs.GetInt(Application.loadedLevelName), 3));
             star1.texture = star;
             star2.texture = star;
             star3.texture = star;

@@ -17,7 +17,7 @@ public class NewBehaviourScript : MonoBehaviour
     public virtual void Start()
     {
         // The component disables itself when no GUIText is attached.
-        if (!(bool)guiText)
+        if (!guiText)
         {
             MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
             enabled = false;
@@ -35,7 +35,7 @@ public class NewBehaviourScript : MonoBehaviour
         ++frames;
         if (!(timeleft > 0))
         {
-            guiText.text = string.Empty + (accum / frames).ToString("f2");
+            guiText.text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0;
             frames = 0;

@@ -20,6 +20,6 @@ public class achivments : MonoBehaviour
     {
         Debug.Log("GPGUI: Loaded Achievements: " + achievements.Length);
         // Reports id at 100% as soon as the achievement list loads, each time this object wakes.
-        Social.ReportProgress(id, (double)100f, OnUnlockAC);
+        Social.ReportProgress(id, 100, OnUnlockAC);
     }
 }

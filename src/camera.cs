@@ -27,7 +27,7 @@ public class camera : MonoBehaviour
 	{
 		// Needs an object named "overviev" with a Joystick. Find returns null without it, and this
 		// line then throws.
-		over = (Joystick)GameObject.Find("overviev").GetComponent(typeof(Joystick));
+		over = GameObject.Find("overviev").GetComponent<Joystick>();
 		target = GameObject.FindGameObjectWithTag("Player").transform;
 	}
 

@@ -58,7 +58,7 @@ public class control_ball : MonoBehaviour
 	public virtual void Awake()
 	{
 		AdvertisementHandler.HideAds();
-		pausebut = (GUITexture)GameObject.Find("pause").GetComponent(typeof(GUITexture));
+		pausebut = GameObject.Find("pause").GetComponent<GUITexture>();
 		// Integer division: a 1080-pixel-wide screen gives xs = 108. xs and ys are the layout
 		// units for OnGUI.
 		xs = Screen.width / 10;

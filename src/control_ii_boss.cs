@@ -47,7 +47,7 @@ public class control_ii_boss : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Needs an object named "jumpj" with a Joystick, which is the player's jump button.
-		jj = (Joystick)GameObject.Find("jumpj").GetComponent(typeof(Joystick));
+		jj = GameObject.Find("jumpj").GetComponent<Joystick>();
 		StartCoroutine("next");
 	}
 

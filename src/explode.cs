@@ -24,7 +24,7 @@ public class explode : MonoBehaviour {
 		foreach (Collider  i  in objects) {
 	
 			// The player is skipped here, so only the upward 15-unit impulse moves them.
-			if ((bool)i.rigidbody && i.gameObject.tag != "Player") i.rigidbody.AddExplosionForce(50, transform.position, 5f, 5f, ForceMode.Impulse);
+			if (i.rigidbody && i.gameObject.tag != "Player") i.rigidbody.AddExplosionForce(50, transform.position, 5f, 5f, ForceMode.Impulse);
 		}
 		Destroy (gameObject);
 		}
