@@ -46,14 +46,10 @@ public class camera : MonoBehaviour
 			}
 			// The camera snaps to the target's x and y with no smoothing. Its own z stays as
 			// placed.
-			var targetX = target.position.x;
-			var currentX = GetComponent<Camera>().transform.position;
-			currentX.x = targetX;
-			GetComponent<Camera>().transform.position = currentX;
-			var targetY = target.position.y;
-			var currentY = GetComponent<Camera>().transform.position;
-			currentY.y = targetY;
-			GetComponent<Camera>().transform.position = currentY;
+			var position = GetComponent<Camera>().transform.position;
+			position.x = target.position.x;
+			position.y = target.position.y;
+			GetComponent<Camera>().transform.position = position;
 		}
 	}
 

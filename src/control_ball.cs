@@ -112,13 +112,10 @@ public class control_ball : MonoBehaviour
 		// together with the jump taps.
 		if (!tilt)
 		{
-			int i = 0;
-			Touch[] touches = Input.touches;
-			for (int count = touches.Length; i < count; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch item = touches[i];
 				// The timeScale test stops a second menu from opening while the game is paused.
-				if (pausebut.HitTest(item.position) && canpause && Time.timeScale == 1)
+				if (pausebut.HitTest(touch.position) && canpause && Time.timeScale == 1)
 				{
 					canpause = false;
 					tempinst = (GameObject)Instantiate(pusemenu, Vector3.zero, Quaternion.identity);
@@ -168,12 +165,9 @@ public class control_ball : MonoBehaviour
 				GetComponent<Rigidbody>().AddForce(4f, 0f, 0f);
 				GetComponent<Rigidbody>().angularDrag = 0f;
 			}
-			int i = 0;
-			Touch[] touches = Input.touches;
-			for (int count = touches.Length; i < count; i++)
+			foreach (Touch touch in Input.touches)
 			{
-				Touch item = touches[i];
-				if (!pausebut.HitTest(item.position) && item.phase == TouchPhase.Began && canjump && canjumpj)
+				if (!pausebut.HitTest(touch.position) && touch.phase == TouchPhase.Began && canjump && canjumpj)
 				{
 					canjumpj = false;
 					canjump = false;
@@ -181,7 +175,7 @@ public class control_ball : MonoBehaviour
 					MonoBehaviour.print("Jump");
 					GetComponent<Rigidbody>().AddForce(0f, jumpspeed, 0f, ForceMode.Impulse);
 				}
-				if (pausebut.HitTest(item.position) && canpause && Time.timeScale == 1)
+				if (pausebut.HitTest(touch.position) && canpause && Time.timeScale == 1)
 				{
 					canpause = false;
 					// Cleared so the tap that opens the menu cannot also jump.

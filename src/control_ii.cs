@@ -89,19 +89,16 @@ public class control_ii : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision floor)
 	{
-		int i = 0;
 		bool stomped = false;
-		ContactPoint[] contacts = floor.contacts;
-		for (int count = contacts.Length; i < count; i++)
+		foreach (ContactPoint contact in floor.contacts)
 		{
-			ContactPoint item = contacts[i];
-			MonoBehaviour.print(item.normal);
+			MonoBehaviour.print(contact.normal);
 			// Contact normal x beyond ±0.7 (about 45°) hurts and knocks back the player and
 			// reverses direction. A y below −0.7 costs energy from any collider, once per
 			// collision however many contact points it has.
 			if (candes)
 			{
-				if (!(item.normal.x <= 0.7f))
+				if (!(contact.normal.x <= 0.7f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{
@@ -110,7 +107,7 @@ public class control_ii : MonoBehaviour
 					}
 					state = "right";
 				}
-				if (!(item.normal.x >= -0.7f))
+				if (!(contact.normal.x >= -0.7f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{
@@ -119,7 +116,7 @@ public class control_ii : MonoBehaviour
 					}
 					state = "left";
 				}
-				if (!(item.normal.y >= -0.7f) && !stomped)
+				if (!(contact.normal.y >= -0.7f) && !stomped)
 				{
 					stomped = true;
 					Dem();
@@ -128,7 +125,7 @@ public class control_ii : MonoBehaviour
 			// Without candes, any sideways component counts and the enemy cannot lose energy.
 			if (!candes)
 			{
-				if (!(item.normal.x <= 0f))
+				if (!(contact.normal.x <= 0f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{
@@ -137,7 +134,7 @@ public class control_ii : MonoBehaviour
 					}
 					state = "right";
 				}
-				if (!(item.normal.x >= 0f))
+				if (!(contact.normal.x >= 0f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{

@@ -102,16 +102,13 @@ public class control_ii_boss : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision floor)
 	{
-		int i = 0;
 		bool stomped = false;
-		ContactPoint[] contacts = floor.contacts;
-		for (int count = contacts.Length; i < count; i++)
+		foreach (ContactPoint contact in floor.contacts)
 		{
-			ContactPoint item = contacts[i];
 			var angle = transform.eulerAngles.z;
 			if (candes)
 			{
-				if (!(item.normal.x <= 0.7f))
+				if (!(contact.normal.x <= 0.7f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{
@@ -124,7 +121,7 @@ public class control_ii_boss : MonoBehaviour
 						state = "right";
 					}
 				}
-				if (!(item.normal.x >= -0.7f))
+				if (!(contact.normal.x >= -0.7f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{
@@ -136,7 +133,7 @@ public class control_ii_boss : MonoBehaviour
 						state = "left";
 					}
 				}
-				if (!(item.normal.y >= -0.7f) && !stomped)
+				if (!(contact.normal.y >= -0.7f) && !stomped)
 				{
 					stomped = true;
 					// eulerAngles.z lies in 0–360, so only the >118 test decides. Past that tilt a
@@ -144,19 +141,19 @@ public class control_ii_boss : MonoBehaviour
 					// hard (20 instead of 10).
 					if (!(angle <= 118) && !(angle <= -118) && floor.gameObject.tag == "Player")
 					{
-						floor.rigidbody.AddForce(item.normal.x * 10f, item.normal.y * 10f, 0f, ForceMode.Impulse);
+						floor.rigidbody.AddForce(contact.normal.x * 10f, contact.normal.y * 10f, 0f, ForceMode.Impulse);
 						Dem();
 					}
 					else if (floor.gameObject.tag == "Player")
 					{
 						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(item.normal.x * 20f, item.normal.y * 20f, 0f, ForceMode.Impulse);
+						floor.rigidbody.AddForce(contact.normal.x * 20f, contact.normal.y * 20f, 0f, ForceMode.Impulse);
 					}
 				}
 			}
 			if (!candes)
 			{
-				if (!(item.normal.x <= 0f))
+				if (!(contact.normal.x <= 0f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{
@@ -165,7 +162,7 @@ public class control_ii_boss : MonoBehaviour
 					}
 					state = "right";
 				}
-				if (!(item.normal.x >= 0f))
+				if (!(contact.normal.x >= 0f))
 				{
 					if (floor.gameObject.tag == "Player")
 					{

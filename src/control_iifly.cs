@@ -83,14 +83,11 @@ public class control_iifly : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision floor)
 	{
-		int i = 0;
-		ContactPoint[] contacts = floor.contacts;
-		for (int count = contacts.Length; i < count; i++)
+		foreach (ContactPoint contact in floor.contacts)
 		{
-			ContactPoint item = contacts[i];
-			MonoBehaviour.print(item.normal);
+			MonoBehaviour.print(contact.normal);
 			// Only side contacts beyond ±0.7 react. Hits from above or below change nothing.
-			if (!(item.normal.x <= 0.7f))
+			if (!(contact.normal.x <= 0.7f))
 			{
 				if (floor.gameObject.tag == "Player")
 				{
@@ -99,7 +96,7 @@ public class control_iifly : MonoBehaviour
 				}
 				state = "right";
 			}
-			if (!(item.normal.x >= -0.7f))
+			if (!(contact.normal.x >= -0.7f))
 			{
 				if (floor.gameObject.tag == "Player")
 				{

@@ -54,14 +54,11 @@ public class damaged : MonoBehaviour
 			{
 				// Pushes every rigidbody within shere units with an impulse of expforse, this
 				// object's own body included.
-				Collider[] hits = Physics.OverlapSphere(transform.position, shere);
-				int i = 0;
-				for (int count = hits.Length; i < count; i++)
+				foreach (Collider hit in Physics.OverlapSphere(transform.position, shere))
 				{
-					Collider item = hits[i];
-					if (item.GetComponent<Rigidbody>() != null)
+					if (hit.GetComponent<Rigidbody>() != null)
 					{
-						item.GetComponent<Rigidbody>().AddExplosionForce(expforse, transform.position, shere, 0f, ForceMode.Impulse);
+						hit.GetComponent<Rigidbody>().AddExplosionForce(expforse, transform.position, shere, 0f, ForceMode.Impulse);
 					}
 				}
 			}
