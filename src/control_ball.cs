@@ -266,25 +266,25 @@ public class control_ball : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision floor)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
 		// Impact sounds by relative speed: 10–15 picks pad[0..2], 15–20 picks pad[4..6], above 20
 		// plays pad[8]. Exactly 10, 15 or 20 is silent. pad needs at least nine clips.
-		if (!(floor.relativeVelocity.magnitude <= 10f))
+		if (!(collision.relativeVelocity.magnitude <= 10f))
 		{
-			if (!(floor.relativeVelocity.magnitude >= 15f))
+			if (!(collision.relativeVelocity.magnitude >= 15f))
 			{
 				GetComponent<AudioSource>().PlayOneShot(pad[UnityEngine.Random.Range(0, 3)]);
 			}
 		}
-		if (!(floor.relativeVelocity.magnitude <= 15f))
+		if (!(collision.relativeVelocity.magnitude <= 15f))
 		{
-			if (!(floor.relativeVelocity.magnitude >= 20f))
+			if (!(collision.relativeVelocity.magnitude >= 20f))
 			{
 				GetComponent<AudioSource>().PlayOneShot(pad[UnityEngine.Random.Range(4, 7)]);
 			}
 		}
-		if (!(floor.relativeVelocity.magnitude <= 20f))
+		if (!(collision.relativeVelocity.magnitude <= 20f))
 		{
 			GetComponent<AudioSource>().PlayOneShot(pad[8]);
 		}
@@ -304,7 +304,7 @@ public class control_ball : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionStay(Collision floor)
+	public virtual void OnCollisionStay(Collision collision)
 	{
 		canjump = true;
 	}
@@ -312,7 +312,7 @@ public class control_ball : MonoBehaviour
 	/// <summary>
 	/// Leaving any contact clears canjump. The ray in Update can set it again while near ground.
 	/// </summary>
-	public virtual void OnCollisionExit(Collision floor)
+	public virtual void OnCollisionExit(Collision collision)
 	{
 		canjump = false;
 	}

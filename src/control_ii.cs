@@ -87,10 +87,10 @@ public class control_ii : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision floor)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
 		bool stomped = false;
-		foreach (ContactPoint contact in floor.contacts)
+		foreach (ContactPoint contact in collision.contacts)
 		{
 			MonoBehaviour.print(contact.normal);
 			// Contact normal x beyond ±0.7 (about 45°) hurts and knocks back the player and
@@ -100,19 +100,19 @@ public class control_ii : MonoBehaviour
 			{
 				if (!(contact.normal.x <= 0.7f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
 					}
 					state = "right";
 				}
 				if (!(contact.normal.x >= -0.7f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
 					}
 					state = "left";
 				}
@@ -127,19 +127,19 @@ public class control_ii : MonoBehaviour
 			{
 				if (!(contact.normal.x <= 0f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
 					}
 					state = "right";
 				}
 				if (!(contact.normal.x >= 0f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
 					}
 					state = "left";
 				}
@@ -159,12 +159,12 @@ public class control_ii : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionStay(Collision floor)
+	public virtual void OnCollisionStay(Collision collision)
 	{
 		canjump = true;
 	}
 
-	public virtual void OnCollisionExit(Collision floor)
+	public virtual void OnCollisionExit(Collision collision)
 	{
 		canjump = false;
 	}

@@ -100,35 +100,35 @@ public class control_ii_boss : MonoBehaviour
 		state = "right";
 	}
 
-	public virtual void OnCollisionEnter(Collision floor)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
 		bool stomped = false;
-		foreach (ContactPoint contact in floor.contacts)
+		foreach (ContactPoint contact in collision.contacts)
 		{
 			var angle = transform.eulerAngles.z;
 			if (candes)
 			{
 				if (!(contact.normal.x <= 0.7f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
 					}
 					// Side hits from the player hurt it but do not turn the boss.
-					if (floor.gameObject.tag != "Player")
+					if (collision.gameObject.tag != "Player")
 					{
 						state = "right";
 					}
 				}
 				if (!(contact.normal.x >= -0.7f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
 					}
-					if (floor.gameObject.tag != "Player")
+					if (collision.gameObject.tag != "Player")
 					{
 						state = "left";
 					}
@@ -139,15 +139,15 @@ public class control_ii_boss : MonoBehaviour
 					// eulerAngles.z lies in 0–360, so only the >118 test decides. Past that tilt a
 					// stomp hurts the boss. Otherwise the player is hurt and pushed back twice as
 					// hard (20 instead of 10).
-					if (!(angle <= 118) && !(angle <= -118) && floor.gameObject.tag == "Player")
+					if (!(angle <= 118) && !(angle <= -118) && collision.gameObject.tag == "Player")
 					{
-						floor.rigidbody.AddForce(contact.normal.x * 10f, contact.normal.y * 10f, 0f, ForceMode.Impulse);
+						collision.rigidbody.AddForce(contact.normal.x * 10f, contact.normal.y * 10f, 0f, ForceMode.Impulse);
 						Dem();
 					}
-					else if (floor.gameObject.tag == "Player")
+					else if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(contact.normal.x * 20f, contact.normal.y * 20f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(contact.normal.x * 20f, contact.normal.y * 20f, 0f, ForceMode.Impulse);
 					}
 				}
 			}
@@ -155,19 +155,19 @@ public class control_ii_boss : MonoBehaviour
 			{
 				if (!(contact.normal.x <= 0f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
 					}
 					state = "right";
 				}
 				if (!(contact.normal.x >= 0f))
 				{
-					if (floor.gameObject.tag == "Player")
+					if (collision.gameObject.tag == "Player")
 					{
-						floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-						floor.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
+						collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+						collision.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
 					}
 					state = "left";
 				}
@@ -198,12 +198,12 @@ public class control_ii_boss : MonoBehaviour
 		Debug.Log("GPGUI: OnUnlockAC " + result);
 	}
 
-	public virtual void OnCollisionStay(Collision floor)
+	public virtual void OnCollisionStay(Collision collision)
 	{
 		canj = true;
 	}
 
-	public virtual void OnCollisionExit(Collision floor)
+	public virtual void OnCollisionExit(Collision collision)
 	{
 		canj = false;
 	}

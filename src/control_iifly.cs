@@ -81,39 +81,39 @@ public class control_iifly : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision floor)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
-		foreach (ContactPoint contact in floor.contacts)
+		foreach (ContactPoint contact in collision.contacts)
 		{
 			MonoBehaviour.print(contact.normal);
 			// Only side contacts beyond ±0.7 react. Hits from above or below change nothing.
 			if (!(contact.normal.x <= 0.7f))
 			{
-				if (floor.gameObject.tag == "Player")
+				if (collision.gameObject.tag == "Player")
 				{
-					floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-					floor.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
+					collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+					collision.rigidbody.AddForce(-10f, 10f, 0f, ForceMode.Impulse);
 				}
 				state = "right";
 			}
 			if (!(contact.normal.x >= -0.7f))
 			{
-				if (floor.gameObject.tag == "Player")
+				if (collision.gameObject.tag == "Player")
 				{
-					floor.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
-					floor.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
+					collision.gameObject.SendMessage("Dem", hirt, SendMessageOptions.DontRequireReceiver);
+					collision.rigidbody.AddForce(10f, 10f, 0f, ForceMode.Impulse);
 				}
 				state = "left";
 			}
 		}
 	}
 
-	public virtual void OnCollisionStay(Collision floor)
+	public virtual void OnCollisionStay(Collision collision)
 	{
 		canjump = true;
 	}
 
-	public virtual void OnCollisionExit(Collision floor)
+	public virtual void OnCollisionExit(Collision collision)
 	{
 		canjump = false;
 	}
