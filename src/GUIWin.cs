@@ -23,10 +23,10 @@ public class GUIWin : MonoBehaviour
     public int enemys;
     public int coins;
     public int prisoners;
-    private int ostenemy;
-    private int ostprisoner;
-    private int ostcoins;
-    private int stars;
+    private int remainingenemies;
+    private int remainingprisoners;
+    private int remainingcoins;
+    private int third;
     public GameObject zagl;
     private bool start;
 
@@ -104,9 +104,9 @@ public class GUIWin : MonoBehaviour
         star1 = transform.FindChild("star1").guiTexture;
         star2 = transform.FindChild("star2").guiTexture;
         star3 = transform.FindChild("star3").guiTexture;
-        ostenemy = GameObject.FindGameObjectsWithTag("Enemy").Length;
-        ostprisoner = GameObject.FindGameObjectsWithTag("Prison").Length;
-        ostcoins = GameObject.FindGameObjectsWithTag("Coin").Length;
+        remainingenemies = GameObject.FindGameObjectsWithTag("Enemy").Length;
+        remainingprisoners = GameObject.FindGameObjectsWithTag("Prison").Length;
+        remainingcoins = GameObject.FindGameObjectsWithTag("Coin").Length;
         // Each count is shown as two digits, tens then ones, so 27 uses nums[2] and nums[7]. This
         // needs 0..99 and ten digit textures.
         en1.texture = nums[Mathf.FloorToInt(enemys / 10)];
@@ -118,16 +118,16 @@ public class GUIWin : MonoBehaviour
         print(enemys + coins + prisoners);
         // A third of the level's total of collected plus remaining items. For example, 5 collected
         // and 7 left gives 12 / 3 = 4.
-        stars = (enemys + coins + prisoners + (ostenemy + ostprisoner + ostcoins)) / 3;
+        third = (enemys + coins + prisoners + (remainingenemies + remainingprisoners + remainingcoins)) / 3;
         // The lifetime coin and enemy totals grow with every win, and the full totals are
         // reported.
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + coins);
         PlayerPrefs.SetInt("Enemys", PlayerPrefs.GetInt("Enemys") + enemys);
         Social.ReportScore(PlayerPrefs.GetInt("Coins"), "LEADERBOARD_COINS_ID", OnSubmitScore);
         Social.ReportScore(PlayerPrefs.GetInt("Enemys"), "LEADERBOARD_ENEMIES_ID", OnSubmitScore);
-        // Exactly one block passes, so Score grows once: a value equal to stars rates 2 stars, and
-        // one equal to stars*3 rates 3.
-        if (enemys + coins + prisoners < stars)
+        // Exactly one block passes, so Score grows once: a value equal to third rates 2 stars, and
+        // one equal to third*3 rates 3.
+        if (enemys + coins + prisoners < third)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 1);
             // The leaderboard gets ten times the accumulated star total.
@@ -137,7 +137,7 @@ public class GUIWin : MonoBehaviour
             star1.texture = star;
         }
 
-        if (enemys + coins + prisoners >= stars && enemys + coins + prisoners < stars * 3)
+        if (enemys + coins + prisoners >= third && enemys + coins + prisoners < third * 3)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 2);
             Social.ReportScore(PlayerPrefs.GetInt("Score") * 10, "LEADERBOARD_SCORE_ID", OnSubmitScore);
@@ -146,7 +146,7 @@ public class GUIWin : MonoBehaviour
             star2.texture = star;
         }
 
-        if (enemys + coins + prisoners >= stars * 3)
+        if (enemys + coins + prisoners >= third * 3)
         {
             PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + 3);
             Social.ReportScore(PlayerPrefs.GetInt("Score") * 10, "LEADERBOARD_SCORE_ID", OnSubmitScore);

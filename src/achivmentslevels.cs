@@ -5,7 +5,7 @@ using UnityEngine;
 public class achivmentslevels : MonoBehaviour
 {
     public string id;
-    private int c;
+    private int threestarlevels;
 
     public virtual void Awake()
     {
@@ -14,8 +14,8 @@ public class achivmentslevels : MonoBehaviour
         // 40 have it.
         for (var i = 1; i <= 40; i++)
             if (PlayerPrefs.GetInt(i.ToString()) == 3)
-                c++;
-        if (c == 40)
+                threestarlevels++;
+        if (threestarlevels == 40)
             Social.ReportProgress(id, 100, OnUnlockAC);
     }
 

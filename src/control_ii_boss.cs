@@ -20,7 +20,7 @@ public class control_ii_boss : MonoBehaviour
 
 	private bool canj;
 
-	private Joystick jj;
+	private Joystick jumpj;
 
 	private int jump;
 
@@ -47,7 +47,7 @@ public class control_ii_boss : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Needs an object named "jumpj" with a Joystick, which is the player's jump button.
-		jj = GameObject.Find("jumpj").GetComponent<Joystick>();
+		jumpj = GameObject.Find("jumpj").GetComponent<Joystick>();
 		StartCoroutine("next");
 	}
 
@@ -55,7 +55,7 @@ public class control_ii_boss : MonoBehaviour
 	{
 		// While that button is held and the boss touches something, it rolls once per physics
 		// step. Range(0,5) gives 0–4, so a hop comes 1 time in 5.
-		if (jj.IsFingerDown() && canj)
+		if (jumpj.IsFingerDown() && canj)
 		{
 			canj = false;
 			jump = UnityEngine.Random.Range(0, 5);

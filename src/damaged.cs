@@ -19,7 +19,7 @@ public class damaged : MonoBehaviour
 
 	public Texture[] text;
 
-	private float drob;
+	private float third;
 
 	public damaged()
 	{
@@ -31,8 +31,8 @@ public class damaged : MonoBehaviour
 	public virtual void Awake()
 	{
 		GetComponent<Renderer>().material.mainTexture = text[0];
-		// Damage bands are thirds of the starting health: with helth = 10, drob = 3.33.
-		drob = helth / 3f;
+		// Damage bands are thirds of the starting health: with helth = 10, third = 3.33.
+		third = helth / 3f;
 	}
 
 	public virtual void OnCollisionEnter(Collision other)
@@ -40,11 +40,11 @@ public class damaged : MonoBehaviour
 		helth -= other.relativeVelocity.magnitude;
 		// Any hit shows text[1]. Dropping below two thirds shows text[2], e.g. 10 − 4 = 6 < 6.67.
 		// text needs three entries.
-		if (!(helth >= drob * 3))
+		if (!(helth >= third * 3))
 		{
 			GetComponent<Renderer>().material.mainTexture = text[1];
 		}
-		if (!(helth >= drob * 2))
+		if (!(helth >= third * 2))
 		{
 			GetComponent<Renderer>().material.mainTexture = text[2];
 		}

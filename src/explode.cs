@@ -21,10 +21,10 @@ public class explode : MonoBehaviour {
 		other.rigidbody.AddForce (0,15,0,ForceMode.Impulse);
 		Instantiate (eff, transform.position, Quaternion.identity);
 		objects = Physics.OverlapSphere(transform.position, 10);
-		foreach (Collider  i  in objects) {
+		foreach (Collider  hit  in objects) {
 	
 			// The player is skipped here, so only the upward 15-unit impulse moves them.
-			if (i.rigidbody && i.gameObject.tag != "Player") i.rigidbody.AddExplosionForce(50, transform.position, 5f, 5f, ForceMode.Impulse);
+			if (hit.rigidbody && hit.gameObject.tag != "Player") hit.rigidbody.AddExplosionForce(50, transform.position, 5f, 5f, ForceMode.Impulse);
 		}
 		Destroy (gameObject);
 		}

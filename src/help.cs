@@ -7,8 +7,8 @@ public class help : MonoBehaviour {
      public GameObject [] slides;	
 public  void  Awake (){
 	// All slides start hidden until the player enters the trigger.
-	foreach ( GameObject i in  slides) {
-	i.SetActive  (false);
+	foreach ( GameObject slide in  slides) {
+	slide.SetActive  (false);
 	}
 }
 
@@ -18,16 +18,16 @@ public  void  Awake (){
 	/// </summary>
 	public void OnTriggerStay (Collider other){
 		if (other.gameObject.tag == "Player") {
-		foreach ( GameObject i in  slides) {
-	i.SetActive  (true);
+		foreach ( GameObject slide in  slides) {
+	slide.SetActive  (true);
 			}	
 		}
 	}
 	
 	public void OnTriggerExit (Collider other){
 		if (other.gameObject.tag == "Player") {
-		foreach ( GameObject i in  slides) {
-	i.SetActive  (false);
+		foreach ( GameObject slide in  slides) {
+	slide.SetActive  (false);
 			}
 		}
 	}
